@@ -62,8 +62,8 @@ public static class Program
         var move = Component.FindObjectOfType<Dino_Move>();
         if (move == null) return;
         var rb = move.rb;
-        rb.velocity.y -= 9.81f / 60;
-        var p = move.transform.position + rb.velocity * (1 / 60f);
+        rb.velocity.y -= 9.81f * Time.deltaTime;
+        var p = move.transform.position + rb.velocity * Time.deltaTime;
         var hit = GameObject.scene.Where(g => g.tag == "cactus" && Math.Abs(g.transform.position.z - p.z) < 0.5f && p.y < 1).ToList();
         if (p.y <= 0)
         {
